@@ -26,10 +26,10 @@ namespace FreeAdminTools_GarreVik
     {
         /// <summary>
         /// A relative file name, so createDbIfEmpty opens and deletes it in the process's current
-        /// working directory. The other methods go through SQLiteImplementaion and do not read this
-        /// field.
+        /// working directory. The other methods go through SQLiteImplementaion, which opens this same
+        /// file.
         /// </summary>
-        string DataBaseName = "DCFreeWindowsAdminToolsDB.db";
+        internal const string DataBaseName = "DCFreeWindowsAdminToolsDB.db";
         /// <summary>
         /// Builds the column map for a Resource row without writing it. The keys match the insert
         /// branch of insertIntoResourceTable, but here the caller supplies the id and the timestamp

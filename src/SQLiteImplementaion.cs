@@ -14,11 +14,6 @@ namespace FreeAdminTools_GarreVik
     class SQLiteImplementaion
     {
         /// <summary>
-        /// The same relative file and connection string as DataBase.createDbIfEmpty.
-        /// </summary>
-        string DataBaseName = "DCFreeWindowsAdminToolsDB.db";
-
-        /// <summary>
         /// Column order matters: DataBase reads several tables by position, e.g. RESOURCE_ID at 0
         /// and IS_AD_DOMAIN at 5. Only Resource and Task have a primary key, so a clashing random
         /// id makes the insert fail.
@@ -100,7 +95,7 @@ CREATE TABLE IF NOT EXISTS ResourceExtn(RESOURCE_ID INTEGER, RESOURCE_TYPE INTEG
 
         private SQLiteConnection openConnection()
         {
-            SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBaseName + ";foreign keys=true;");
+            SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBase.DataBaseName + ";foreign keys=true;");
             myconnection.Open();
             using (SQLiteCommand schemaCommand = myconnection.CreateCommand())
             {
