@@ -195,8 +195,8 @@ namespace FreeAdminTools_GarreVik
         /// <summary>
         /// Opens the file directly, reads the Resource rows, and deletes the whole file when there
         /// are none. Any exception, for example when the Resource table does not exist, is caught
-        /// and ignored, leaving the file where it is. Under System.Data.SQLite's default settings,
-        /// Open creates the file if it is missing.
+        /// and ignored, leaving the file where it is; the connection is disposed either way. Under
+        /// System.Data.SQLite's default settings, Open creates the file if it is missing.
         /// </summary>
         public void createDbIfEmpty()
         {
@@ -205,11 +205,11 @@ namespace FreeAdminTools_GarreVik
 
                 // "foreign keys=true" turns on SQLite foreign key enforcement for this connection
                 // only.
-                SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBaseName + ";foreign keys=true;");
+                using SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBaseName + ";foreign keys=true;");
                 myconnection.Open();
 
                 DateTime date = DateTime.Now;
-                SQLiteCommand insertCommand = myconnection.CreateCommand();
+                using SQLiteCommand insertCommand = myconnection.CreateCommand();
                 insertCommand.CommandText = @"SELECT * FROM Resource";
                 SQLiteDataReader reader = insertCommand.ExecuteReader();
 
@@ -423,7 +423,7 @@ namespace FreeAdminTools_GarreVik
             managedDomianTable.Columns.Add("Domain Controller Name");
             managedDomianTable.Columns.Add("User Name");
 
-            for (int i = 0; i < dataTable.Rows.Count; i++)
+            for (int i = 0; dataTable != null && i < dataTable.Rows.Count; i++)
             {
                 DataRow newRow = managedDomianTable.NewRow();
                 newRow[0] = dataTable.Rows[i][0].ToString();
