@@ -62,7 +62,6 @@ namespace FreeAdminTools_GarreVik
             // the stored text depends on the machine's regional settings. Because the year comes
             // last, sorting these strings as text does not give time order.
             String dateString = date.ToString("MM/dd/yyyy hh:mm tt");
-            SQLiteImplementaion sqlite_implementation_instance = new SQLiteImplementaion();
             Dictionary<string, object> values = new Dictionary<string, object>();
             values.Add("RESOURCE_ID", compResourceId);
             values.Add("PLATFORM_TYPE", Platform_Type);
@@ -92,7 +91,6 @@ namespace FreeAdminTools_GarreVik
             checkEntityKeys.Add("DOMAIN_NETBIOS_NAME", Domain_Netbios_Name);
             checkEntityKeys.Add("CUSTOMER_ID", CustId);
             SQLiteImplementaion sqlite_implementation_instance = new SQLiteImplementaion();
-            Dictionary<string, object> values = new Dictionary<string, object>();
             // A null table means the lookup itself failed; then nothing is written and -1 is
             // returned.
             DataTable dataTable = sqlite_implementation_instance.selectWithCriteria("Resource", checkEntityKeys);
@@ -208,7 +206,6 @@ namespace FreeAdminTools_GarreVik
                 using SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBaseName + ";foreign keys=true;");
                 myconnection.Open();
 
-                DateTime date = DateTime.Now;
                 using SQLiteCommand insertCommand = myconnection.CreateCommand();
                 insertCommand.CommandText = @"SELECT * FROM Resource";
                 SQLiteDataReader reader = insertCommand.ExecuteReader();
@@ -624,7 +621,6 @@ namespace FreeAdminTools_GarreVik
             checkEntityKeys.Add("DOMAIN_NETBIOS_NAME", "Custom_Group");
             checkEntityKeys.Add("CUSTOMER_ID", 1);
             SQLiteImplementaion sqlite_implementation_instance = new SQLiteImplementaion();
-            Dictionary<string, object> values = new Dictionary<string, object>();
             DataTable dataTable = sqlite_implementation_instance.selectWithCriteria("Resource", checkEntityKeys);
             if (dataTable != null)
             {
@@ -674,8 +670,6 @@ namespace FreeAdminTools_GarreVik
         /// </summary>
         public bool insertIntoDomainToComputerTable(int DomainResourceId, int computerResourceId)
         {
-            DateTime date = DateTime.Now;
-            String dateString = date.ToString("MM/dd/yyyy hh:mm tt");
             SQLiteImplementaion sqlite_implementation_instance = new SQLiteImplementaion();
             Dictionary<string, object> insertvalues = new Dictionary<string, object>();
             insertvalues.Add("DOMAIN_RESOURCE_ID", DomainResourceId);
@@ -760,7 +754,7 @@ namespace FreeAdminTools_GarreVik
             updatevalues.Add("IS_ACTIVE", 0);
             bool status = sqlite_implementation_instance.updateWithCriteria("Resource", updatevalues, delCriteria);
             bool forDelete = status;
-            if (status == true)
+            if (status)
             {
                 Dictionary<string, object> deleteCrit = new Dictionary<string, object>();
                 deleteCrit.Add("RESOURCE_ID", computerResourceId);
