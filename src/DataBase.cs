@@ -117,8 +117,8 @@ namespace FreeAdminTools_GarreVik
 
                     // On insert failure, the id drawn above is dropped and -1 is returned, so
                     // callers only see an id that was stored.
-                    bool forAddDomain = sqlite_implementation_instance.Insert("Resource", insertValues);
-                    if (!forAddDomain)
+                    bool forAddResource = sqlite_implementation_instance.Insert("Resource", insertValues);
+                    if (!forAddResource)
                     {
                         returnUniqueResourceId = -1;
                     }
@@ -143,8 +143,8 @@ namespace FreeAdminTools_GarreVik
                         updateColumns.Add("IS_ACTIVE", 1);
                         updateColumns.Add("DB_UPDATED_TIME", dateString);
 
-                        bool forAddDomain = sqlite_implementation_instance.updateWithCriteria("Resource", updateColumns, updateCriteria);
-                        if (forAddDomain)
+                        bool forUpdateResource = sqlite_implementation_instance.updateWithCriteria("Resource", updateColumns, updateCriteria);
+                        if (forUpdateResource)
                         {
                             // Negation marks a revived row: an existing id 42 comes back as -42.
                             returnUniqueResourceId = -returnUniqueResourceId;
@@ -181,8 +181,8 @@ namespace FreeAdminTools_GarreVik
             Dictionary<string, object> updateCriteria = new Dictionary<string, object>();
             updateCriteria.Add("RESOURCE_ID", resourceId);
 
-            bool forAddDomain = sqlite_implementation_instance.updateWithCriteria("Resource", updateColumns, updateCriteria);
-            if (forAddDomain)
+            bool forUpdateResource = sqlite_implementation_instance.updateWithCriteria("Resource", updateColumns, updateCriteria);
+            if (forUpdateResource)
             {
                 return true;
             }
@@ -206,9 +206,9 @@ namespace FreeAdminTools_GarreVik
                 using SQLiteConnection myconnection = new SQLiteConnection("Data Source=" + DataBaseName + ";foreign keys=true;");
                 myconnection.Open();
 
-                using SQLiteCommand insertCommand = myconnection.CreateCommand();
-                insertCommand.CommandText = @"SELECT * FROM Resource";
-                SQLiteDataReader reader = insertCommand.ExecuteReader();
+                using SQLiteCommand selectCommand = myconnection.CreateCommand();
+                selectCommand.CommandText = @"SELECT * FROM Resource";
+                SQLiteDataReader reader = selectCommand.ExecuteReader();
 
                 DataTable dataTable = new DataTable();
                 dataTable.Load(reader);
@@ -411,18 +411,18 @@ namespace FreeAdminTools_GarreVik
             Dictionary<string, object> checkEntityKeys = new Dictionary<string, object>();
             checkEntityKeys.Add("CREDENTIAL_STATUS", 1);
             DataTable dataTable = sqlite_implementation_instance.selectWithCriteria("ManagedDomain", checkEntityKeys);
-            DataTable managedDomianTable = new DataTable();
+            DataTable managedDomainTable = new DataTable();
 
             // "Resource ID" is typed int; the four columns added after it are string columns.
-            managedDomianTable.Columns.Add("Resource ID", typeof(int));
-            managedDomianTable.Columns.Add("Domain Name");
-            managedDomianTable.Columns.Add("Domain Type");
-            managedDomianTable.Columns.Add("Domain Controller Name");
-            managedDomianTable.Columns.Add("User Name");
+            managedDomainTable.Columns.Add("Resource ID", typeof(int));
+            managedDomainTable.Columns.Add("Domain Name");
+            managedDomainTable.Columns.Add("Domain Type");
+            managedDomainTable.Columns.Add("Domain Controller Name");
+            managedDomainTable.Columns.Add("User Name");
 
             for (int i = 0; dataTable != null && i < dataTable.Rows.Count; i++)
             {
-                DataRow newRow = managedDomianTable.NewRow();
+                DataRow newRow = managedDomainTable.NewRow();
                 newRow[0] = dataTable.Rows[i][0].ToString();
                 newRow[1] = dataTable.Rows[i][1].ToString();
 
@@ -437,10 +437,10 @@ namespace FreeAdminTools_GarreVik
                 newRow[3] = dataTable.Rows[i][2].ToString();
                 newRow[4] = dataTable.Rows[i][3].ToString();
 
-                managedDomianTable.Rows.Add(newRow);
+                managedDomainTable.Rows.Add(newRow);
             }
 
-            return managedDomianTable;
+            return managedDomainTable;
         }
 
         /// <summary>
@@ -478,29 +478,29 @@ namespace FreeAdminTools_GarreVik
             Dictionary<string, object> checkEntityKeys = new Dictionary<string, object>();
             checkEntityKeys.Add("RESOURCE_ID", Resource_Id);
             DataTable dataTable = sqlite_implementation_instance.selectWithCriteria("ManagedDomain", checkEntityKeys);
-            DataTable managedDomianTable = new DataTable();
+            DataTable managedDomainTable = new DataTable();
             if (dataTable != null)
             {
-                managedDomianTable.Columns.Add("Domain Name");
-                managedDomianTable.Columns.Add("Domain Type");
-                managedDomianTable.Columns.Add("Domain Controller Name");
-                managedDomianTable.Columns.Add("User Name");
-                managedDomianTable.Columns.Add("Password");
+                managedDomainTable.Columns.Add("Domain Name");
+                managedDomainTable.Columns.Add("Domain Type");
+                managedDomainTable.Columns.Add("Domain Controller Name");
+                managedDomainTable.Columns.Add("User Name");
+                managedDomainTable.Columns.Add("Password");
 
 
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
-                    DataRow newRow = managedDomianTable.NewRow();
+                    DataRow newRow = managedDomainTable.NewRow();
                     newRow[0] = dataTable.Rows[i][1].ToString();
                     newRow[1] = dataTable.Rows[i][5].ToString();
                     newRow[2] = dataTable.Rows[i][2].ToString();
                     newRow[3] = dataTable.Rows[i][3].ToString();
                     newRow[4] = dataTable.Rows[i][4].ToString();
 
-                    managedDomianTable.Rows.Add(newRow);
+                    managedDomainTable.Rows.Add(newRow);
                 }
             }
-            return managedDomianTable;
+            return managedDomainTable;
         }
 
         /// <summary>
@@ -545,16 +545,16 @@ namespace FreeAdminTools_GarreVik
                         return false;
                     }
                 }
-                Dictionary<string, object> delCriteria1 = new Dictionary<string, object>();
-                delCriteria1.Add("RESOURCE_ID", Resource_Id);
+                Dictionary<string, object> domainDeleteCrit = new Dictionary<string, object>();
+                domainDeleteCrit.Add("RESOURCE_ID", Resource_Id);
                 // This delete's result is overwritten by the Resource update on the next lines, so
                 // the returned status reflects only that final update.
-                status = sqlite_implementation_instance.deleteWithCriteria("ManagedDomain", delCriteria1);
-                Dictionary<string, object> delCriteria2 = new Dictionary<string, object>();
-                delCriteria2.Add("RESOURCE_ID", Resource_Id);
-                Dictionary<string, object> updatevalues1 = new Dictionary<string, object>();
-                updatevalues1.Add("IS_ACTIVE", 0);
-                status = sqlite_implementation_instance.updateWithCriteria("Resource", updatevalues1, delCriteria2);
+                status = sqlite_implementation_instance.deleteWithCriteria("ManagedDomain", domainDeleteCrit);
+                Dictionary<string, object> domainCriteria = new Dictionary<string, object>();
+                domainCriteria.Add("RESOURCE_ID", Resource_Id);
+                Dictionary<string, object> domainUpdateValues = new Dictionary<string, object>();
+                domainUpdateValues.Add("IS_ACTIVE", 0);
+                status = sqlite_implementation_instance.updateWithCriteria("Resource", domainUpdateValues, domainCriteria);
             }
             return status;
         }
@@ -832,9 +832,9 @@ namespace FreeAdminTools_GarreVik
             SQLiteImplementaion sqlite_implementation_instance = new SQLiteImplementaion();
             Dictionary<string, object> checkEntityKeys = new Dictionary<string, object>();
             checkEntityKeys.Add("GROUP_RESOURCE_ID", group_resourceId);
-            bool forAddCustomGroup = sqlite_implementation_instance.deleteWithCriteria("CustomGroup", checkEntityKeys);
+            bool forDelete = sqlite_implementation_instance.deleteWithCriteria("CustomGroup", checkEntityKeys);
 
-            return forAddCustomGroup;
+            return forDelete;
         }
 
         /// <summary>
@@ -1141,9 +1141,9 @@ namespace FreeAdminTools_GarreVik
             checkEntityKeys.Add("GROUP_RESOURCE_ID", groupId);
             checkEntityKeys.Add("TOOL_ID", toolId);
             
-            bool forTaskUpdate = sqlite_implementation_instance.deleteWithCriteria("RecentTaskGroupRel", checkEntityKeys);
+            bool forDelete = sqlite_implementation_instance.deleteWithCriteria("RecentTaskGroupRel", checkEntityKeys);
 
-            return forTaskUpdate;
+            return forDelete;
         }
 
         /// <summary>
@@ -1187,9 +1187,9 @@ namespace FreeAdminTools_GarreVik
             checkEntityKeys.Add("RESOURCE_ID", resourceId);
             checkEntityKeys.Add("TOOL_ID", toolId);
 
-            bool forTaskUpdate = sqlite_implementation_instance.deleteWithCriteria("RecentTaskResourceRel", checkEntityKeys);
+            bool forDelete = sqlite_implementation_instance.deleteWithCriteria("RecentTaskResourceRel", checkEntityKeys);
 
-            return forTaskUpdate;
+            return forDelete;
         }
 
         /// <summary>
@@ -1238,9 +1238,9 @@ namespace FreeAdminTools_GarreVik
             updatevalues.Add("RESOURCE_TYPE", resourceType);
             updatevalues.Add("IP_ADDRESS", ipAddress);
             updatevalues.Add("SUBNET_MASK", subnetMask);
-            bool forTaskUpdate = sqlite_implementation_instance.updateWithCriteria("ResourceExtn", updatevalues, checkEntityKeys);
+            bool forResourceExtnUpdate = sqlite_implementation_instance.updateWithCriteria("ResourceExtn", updatevalues, checkEntityKeys);
 
-            return forTaskUpdate;
+            return forResourceExtnUpdate;
         }
 
         /// <summary>
@@ -1258,9 +1258,9 @@ namespace FreeAdminTools_GarreVik
             updatevalues.Add("MAC_ADDRESS", MacAddress);
             updatevalues.Add("SUBNET_MASK", subnetMask);
 
-            bool forTaskUpdate = sqlite_implementation_instance.updateWithCriteria("ResourceExtn", updatevalues, checkEntityKeys);
+            bool forResourceExtnUpdate = sqlite_implementation_instance.updateWithCriteria("ResourceExtn", updatevalues, checkEntityKeys);
 
-            return forTaskUpdate;
+            return forResourceExtnUpdate;
         }
 
         /// <summary>
