@@ -62,13 +62,13 @@ public class DataBaseTests : IDisposable
     public void CreateDbIfEmptyDeletesOnlyAFileWithNoResources()
     {
         db.getResourceTable();
-        Assert.True(File.Exists("DCFreeWindowsAdminToolsDB.db"));
+        Assert.True(File.Exists(DataBase.DataBaseName));
         db.createDbIfEmpty();
-        Assert.False(File.Exists("DCFreeWindowsAdminToolsDB.db"));
+        Assert.False(File.Exists(DataBase.DataBaseName));
 
         db.insertIntoResourceTable("PC-01", "CORP", 2, 1, 1);
         db.createDbIfEmpty();
-        Assert.True(File.Exists("DCFreeWindowsAdminToolsDB.db"));
+        Assert.True(File.Exists(DataBase.DataBaseName));
     }
 
     [Fact]
